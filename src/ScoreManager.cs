@@ -32,6 +32,8 @@ public class ScoreManager : MonoBehaviour
     void Start()
     {
         endGamePanel.alpha = 0;
+        // A win or a loss left time stopped.
+        Time.timeScale = 1;
     }
 
     void Update()
